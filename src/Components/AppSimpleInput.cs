@@ -65,6 +65,9 @@ public class AppSimpleInput : ComponentBase
             // TextChanged fires on every change, whether from typing, the clear button or a parent
             // setting Text; the task is not awaited.
             TextChanged.InvokeAsync(value);
+            // A parent that sets Text on this instance, as AppAutocomplete does on a choice, renders
+            // only itself, so the input redraws here.
+            StateHasChanged();
         }
     }
         
