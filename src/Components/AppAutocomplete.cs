@@ -96,8 +96,8 @@ public class AppAutocomplete<TValue> : ComponentBase
     }
     
     /// <summary>
-    /// Each keystroke starts a search; replies are not ordered, so a slow earlier search can
-    /// overwrite the list of a later one.
+    /// Each keystroke starts a search; replies are not ordered, so only a reply for the text that the
+    /// input still holds is kept, and a slow earlier search can't overwrite the list of a later one.
     /// </summary>
     private async Task Callback(string text)
     {
@@ -108,7 +108,12 @@ public class AppAutocomplete<TValue> : ComponentBase
         }
         else
         {            
-            _items = await Provider.Search(text);
+            var items = await Provider.Search(text);
+
+            if (InputControl.Text == text)
+            {
+                _items = items;
+            }
         }
     }
 }

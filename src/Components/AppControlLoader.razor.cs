@@ -17,7 +17,7 @@ public class AppControlLoader : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenElement(0, "div");
-        builder.AddAttribute(1, "class", "b-loader_container " + (Rounded ? "rounded" : "") + " rounded center-container");
+        builder.AddAttribute(1, "class", "b-loader_container " + (Rounded ? "rounded" : "") + " center-container");
         builder.OpenElement(2, "span");
         // Inversed changes the spinner's colour style; the chip sets it when selected.
         builder.AddAttribute(3, "class", "b-loader " + (Inversed ? "inversed" : ""));

@@ -38,11 +38,11 @@ namespace Renrorix.Blazor.UI.Controls.Components
             var relativePath = "/" + NavigationManager.ToBaseRelativePath(NavigationManager.Uri).ToLower().Split("?")[0];
             var url = Url.ToLower();
             
-            // With prefix matching, Url "/orders" also marks "/orders/15" active, and "/ordersx"
-            // as well, since no segment boundary is checked.
+            // With prefix matching, Url "/orders" also marks "/orders/15" active, but not "/ordersx":
+            // the match ends at a segment boundary. Url "/" matches every path.
             if (MatchByPrefix)
             {
-                return relativePath.StartsWith(url);
+                return relativePath == url || relativePath.StartsWith(url.TrimEnd('/') + "/");
             }
             
             return url == relativePath;

@@ -113,6 +113,16 @@ public class ButtonTests : BunitContext
     }
 
     [Fact]
+    public void Loader_is_rounded_only_when_Rounded_is_set()
+    {
+        var cut = Render<AppControlLoader>();
+        Assert.DoesNotContain("rounded", cut.Find(".b-loader_container").ClassList);
+
+        cut.Render(p => p.Add(l => l.Rounded, true));
+        Assert.Contains("rounded", cut.Find(".b-loader_container").ClassList);
+    }
+
+    [Fact]
     public void Chip_button_shows_a_spinner_while_Click_runs_and_ignores_repeated_clicks()
     {
         var cut = Render<AppChipButton>(p => p.Add(c => c.Title, "Go").Add(c => c.Click, SlowClick));

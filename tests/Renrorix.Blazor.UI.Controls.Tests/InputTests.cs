@@ -19,6 +19,27 @@ public class InputTests : BunitContext
         }
     }
 
+    private class SlowSource : IAutoCompleteSource<string>
+    {
+        public Dictionary<string, TaskCompletionSource<List<string>>> Replies { get; } = [];
+
+        public Task<List<string>> Search(string filter) => (Replies[filter] = new()).Task;
+    }
+
+    [Fact]
+    public void Autocomplete_keeps_only_the_reply_for_the_text_the_input_holds()
+    {
+        var source = new SlowSource();
+        var cut = Render<AppAutocomplete<string>>(p => p.Add(a => a.Provider, source).Add(a => a.ItemTemplate, fruit => fruit));
+
+        cut.Find("input").Input("a");
+        cut.Find("input").Input("ap");
+        cut.InvokeAsync(() => source.Replies["ap"].SetResult(["apple"]));
+        cut.InvokeAsync(() => source.Replies["a"].SetResult(["banana"]));
+
+        cut.WaitForAssertion(() => Assert.Equal(["apple"], cut.FindAll(".item").Select(e => e.TextContent)));
+    }
+
     [Fact]
     public void Checkbox_click_flips_Value_raises_ValueChanged_and_shows_the_check_icon()
     {

@@ -14,6 +14,8 @@ public class LinkTests : BunitContext
     [InlineData("/orders/15", "/orders", false, false)]
     [InlineData("/orders/15", "/Orders", true, true)]
     [InlineData("/users", "/orders", true, false)]
+    [InlineData("/ordersx", "/orders", true, false)]
+    [InlineData("/users", "/", true, true)]
     public void Link_is_active_by_exact_or_prefix_match_ignoring_case_and_query(string at, string url, bool prefix, bool active)
     {
         NavigateTo(at);
