@@ -11,9 +11,8 @@ public class AppButton : ComponentBase
         __builder.OpenElement(0, "button");
         // InnerClass may be null; string concatenation then just leaves a double space.
         __builder.AddAttribute(1, "class", "b-button " + InnerClass + " center-container " + GetButtonClass());
-        // Always a submit button, so inside a form a click also submits the form besides running
-        // Click.
-        __builder.AddAttribute(2, "type", "submit");
+        // Defaults to "button" so that inside a form it does not submit unless IsSubmit is set.
+        __builder.AddAttribute(2, "type", IsSubmit ? "submit" : "button");
         __builder.AddAttribute(3, "disabled", IsLoading);
         __builder.AddAttribute(4, "onclick", new Action(OnClick));
         __builder.AddAttribute(5, "b-9dxnk7h4mh");
@@ -50,6 +49,7 @@ public class AppButton : ComponentBase
     [Parameter] public string InnerClass { get; set; }
     [Parameter] public AppButtonStyle Style { get; set; }
     [Parameter] public EventCallback Click { get; set; }
+    [Parameter] public bool IsSubmit { get; set; }
 
     /// <summary>
     /// IsLoading is set before awaiting Click, which disables the button and shows the spinner

@@ -1,3 +1,5 @@
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
 using Renrorix.Blazor.UI.Controls.Components;
 using Renrorix.Blazor.UI.Controls.Enums;
 
@@ -42,6 +44,27 @@ public class ButtonTests : BunitContext
         cut.Find("button").Click();
 
         cut.WaitForAssertion(() => Assert.False(cut.Find("button").HasAttribute("disabled")));
+    }
+
+    [Theory]
+    [InlineData(false, 0)]
+    [InlineData(true, 1)]
+    public void Button_inside_a_form_submits_it_only_with_IsSubmit(bool isSubmit, int submits)
+    {
+        var submitted = 0;
+        var cut = Render<EditForm>(p => p.Add(f => f.Model, new object()).Add(f => f.OnSubmit, () => submitted++)
+            .Add(f => f.ChildContent, _ => b =>
+            {
+                b.OpenComponent<AppButton>(0);
+                b.AddAttribute(1, "IsSubmit", isSubmit);
+                b.AddAttribute(2, "Click", EventCallback.Factory.Create(this, () => _clicks++));
+                b.CloseComponent();
+            }));
+
+        cut.Find("button").Click();
+
+        Assert.Equal(1, _clicks);
+        Assert.Equal(submits, submitted);
     }
 
     [Theory]
