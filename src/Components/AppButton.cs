@@ -14,7 +14,7 @@ public class AppButton : ComponentBase
         // Defaults to "button" so that inside a form it does not submit unless IsSubmit is set.
         __builder.AddAttribute(2, "type", IsSubmit ? "submit" : "button");
         __builder.AddAttribute(3, "disabled", IsLoading);
-        __builder.AddAttribute(4, "onclick", new Action(OnClick));
+        __builder.AddAttribute(4, "onclick", new Func<Task>(OnClick));
         __builder.AddAttribute(5, "b-9dxnk7h4mh");
 
         if (IsLoading)
@@ -55,7 +55,7 @@ public class AppButton : ComponentBase
     /// IsLoading is set before awaiting Click, which disables the button and shows the spinner
     /// until Click completes, blocking a second click meanwhile.
     /// </summary>
-    private async void OnClick()
+    private async Task OnClick()
     {
         if (IsLoading) { return; }
 
@@ -67,8 +67,8 @@ public class AppButton : ComponentBase
         }
         finally
         {
-            // Reset in finally so the button re-enables even when Click throws; StateHasChanged is
-            // needed because an async void handler is not awaited by the renderer.
+            // Reset in finally so the button re-enables even when Click throws; the renderer then
+            // handles the exception.
             IsLoading = false;
             StateHasChanged();
         }

@@ -48,10 +48,10 @@ public class AppChip : ComponentBase
     public bool IsLoading { get; set; }
 
     /// <summary>
-    /// async void because it is bound as an event handler. StateHasChanged runs in finally, so the
-    /// chip leaves the loading state even when Click throws.
+    /// Returns its task to the renderer, which handles a fault of Click. StateHasChanged runs in
+    /// finally, so the chip leaves the loading state even when Click throws.
     /// </summary>
-    private async void OnClick()
+    private async Task OnClick()
     {
         if (Disabled || IsLoading)
         {

@@ -9,7 +9,7 @@ public class AppChipButton : ComponentBase
     {
         __builder.OpenElement(0, "button");
         __builder.AddAttribute(1, "class", "con b-hover-chip-button " + (Inversed ? "inversed" : "") + " " + CssClass);
-        __builder.AddAttribute(2, "onclick", new Action(OnClick));
+        __builder.AddAttribute(2, "onclick", new Func<Task>(OnClick));
         __builder.AddAttribute(3, "b-kc3q20gj1h");
 
         // Unlike AppButton, the spinner is added beside the icon and title rather than replacing
@@ -49,7 +49,7 @@ public class AppChipButton : ComponentBase
     
     public bool IsLoading { get; set; }
 
-    private async void OnClick()
+    private async Task OnClick()
     {
         // Repeated clicks are ignored until the running Click finishes.
         if (IsLoading) { return; }

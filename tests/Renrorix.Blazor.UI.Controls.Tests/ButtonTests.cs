@@ -33,7 +33,7 @@ public class ButtonTests : BunitContext
     }
 
     [Fact]
-    public void Button_returns_to_normal_when_Click_throws()
+    public async Task Button_returns_to_normal_when_Click_throws()
     {
         var cut = Render<AppButton>(p => p.Add(b => b.Text, "Save").Add(b => b.Click, async () =>
         {
@@ -41,9 +41,10 @@ public class ButtonTests : BunitContext
             throw new InvalidOperationException();
         }));
 
-        cut.Find("button").Click();
+        await cut.Find("button").ClickAsync(new());
 
-        cut.WaitForAssertion(() => Assert.False(cut.Find("button").HasAttribute("disabled")));
+        Assert.IsType<InvalidOperationException>(await Renderer.UnhandledException);
+        Assert.False(cut.Find("button").HasAttribute("disabled"));
     }
 
     [Theory]
