@@ -54,11 +54,11 @@ public class AppCheckbox : ComponentBase
     /// </summary>
     public string Id => $"cb_{Title}".Replace(" ", "_");
 
-    private void OnClick()
+    private async Task OnClick()
     {
         // The value flips locally first, so the box updates even without a two-way binding; the
-        // change task is not awaited.
+        // change task is awaited, so the renderer handles its fault.
         Value = !Value;
-        ValueChanged.InvokeAsync(Value);
+        await ValueChanged.InvokeAsync(Value);
     }
 }
