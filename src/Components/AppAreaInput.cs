@@ -22,13 +22,13 @@ public class AppAreaInput : InputBase<string>
         __builder.OpenElement(30, "textarea");
         // A textarea ignores the type attribute in browsers, so this value and the reveal toggle
         // change only markup.
-        __builder.AddAttribute(31, "type", (GetInputType()));
-        __builder.AddAttribute(32, "disabled", (Disabled));
+        __builder.AddAttribute(31, "type", GetInputType());
+        __builder.AddAttribute(32, "disabled", Disabled);
         __builder.AddAttribute(33, "class", "area b-form_field effect-2 " + CssClass);
-        __builder.AddAttribute(34, "placeholder", (Label));
-        __builder.AddAttribute(35, "id", (GetId()));
-        __builder.AddAttribute(36, "value", (Microsoft.AspNetCore.Components.BindConverter.FormatValue(CurrentValue)));
-        __builder.AddAttribute(37, "onchange", (Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder( this, __value => CurrentValue = __value, CurrentValue)));
+        __builder.AddAttribute(34, "placeholder", Label);
+        __builder.AddAttribute(35, "id", GetId());
+        __builder.AddAttribute(36, "value", BindConverter.FormatValue(CurrentValue));
+        __builder.AddAttribute(37, "onchange", EventCallback.Factory.CreateBinder(this, value => CurrentValue = value, CurrentValue));
         // Tells the renderer that onchange writes "value", so the browser's text is not
         // overwritten by a stale render.
         __builder.SetUpdatesAttributeName("value");
@@ -41,7 +41,7 @@ public class AppAreaInput : InputBase<string>
         {
             __builder.OpenElement(39, "label");
             __builder.AddAttribute(40, "class", "b-form_label");
-            __builder.AddAttribute(41, "for", (GetId()));
+            __builder.AddAttribute(41, "for", GetId());
             __builder.AddAttribute(42, "b-a2sps9z8fc");
             __builder.AddContent(43, Label);
             __builder.CloseElement();
@@ -52,7 +52,7 @@ public class AppAreaInput : InputBase<string>
             __builder.OpenComponent<AppIconButton>(44);
             __builder.AddAttribute(45, "CssClass", "b-form_field_icon");
             __builder.AddAttribute(46, "Icon", IsPasswordVisible ? "visibility_off" : "visibility");
-            __builder.AddAttribute(47, "Click", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, ChangeVisibility));
+            __builder.AddAttribute(47, "Click", EventCallback.Factory.Create(this, ChangeVisibility));
             __builder.CloseComponent();
         }
         
