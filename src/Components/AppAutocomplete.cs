@@ -21,7 +21,7 @@ public class AppAutocomplete<TValue> : ComponentBase
         __builder.AddAttribute(2, "b-k7kh1pumpj");
         __builder.OpenComponent<AppSimpleInput>(3);
         __builder.AddAttribute(4, "Placeholder", Placeholder);
-        __builder.AddAttribute(5, "TextChanged", EventCallback.Factory.Create<string>(this, Callback));
+        __builder.AddAttribute(5, "TextChanged", EventCallback.Factory.Create<string>(this, OnTextChanged));
         __builder.AddComponentReferenceCapture(6, value => InputControl = (AppSimpleInput)value);
         __builder.CloseComponent();
 
@@ -80,8 +80,8 @@ public class AppAutocomplete<TValue> : ComponentBase
     private List<TValue> _items { get; set; }
     
     /// <summary>
-    /// Clearing the input text raises its TextChanged, which runs Callback with null and resets the
-    /// list, before the parent hears of the selection.
+    /// Clearing the input text raises its TextChanged, which runs OnTextChanged with null and resets
+    /// the list, before the parent hears of the selection.
     /// </summary>
     private async void SelectItem(TValue value)
     {
@@ -99,7 +99,7 @@ public class AppAutocomplete<TValue> : ComponentBase
     /// Each keystroke starts a search; replies are not ordered, so only a reply for the text that the
     /// input still holds is kept, and a slow earlier search can't overwrite the list of a later one.
     /// </summary>
-    private async Task Callback(string text)
+    private async Task OnTextChanged(string text)
     {
         // Blank or whitespace text closes the dropdown without calling Provider.
         if (string.IsNullOrWhiteSpace(text))
