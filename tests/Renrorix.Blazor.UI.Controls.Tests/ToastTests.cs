@@ -20,9 +20,9 @@ public class ToastTests : BunitContext
     private string[] Texts() => _cut.FindAll(".snackbar .text").Select(e => e.TextContent).ToArray();
 
     [Fact]
-    public void Info_toast_appears_turns_active_and_is_removed_after_its_time()
+    public async Task Info_toast_appears_turns_active_and_is_removed_after_its_time()
     {
-        _cut.InvokeAsync(() => _toasts.ShowInfo("Saved", TimeSpan.FromMilliseconds(300)));
+        await _cut.InvokeAsync(() => _toasts.ShowInfo("Saved", TimeSpan.FromMilliseconds(300)));
 
         Assert.Equal(["Saved"], Texts());
         _cut.WaitForAssertion(() => Assert.Contains("active", _cut.Find(".snackbar").ClassList));
@@ -30,25 +30,25 @@ public class ToastTests : BunitContext
     }
 
     [Fact]
-    public void Toasts_show_newest_first_with_an_error_from_an_exception()
+    public async Task Toasts_show_newest_first_with_an_error_from_an_exception()
     {
         var types = new List<ToastType>();
         _toasts.OnShow += data => types.Add(data.Type);
 
-        _cut.InvokeAsync(_toasts.ShowInDev);
-        _cut.InvokeAsync(() => _toasts.ShowError(new InvalidOperationException("Broken")));
+        await _cut.InvokeAsync(_toasts.ShowInDev);
+        await _cut.InvokeAsync(() => _toasts.ShowError(new InvalidOperationException("Broken")));
 
         Assert.Equal(["Broken", "This feature is still in development."], Texts());
         Assert.Equal([ToastType.Common, ToastType.Error], types);
     }
 
     [Fact]
-    public void Link_shows_only_with_both_text_and_url()
+    public async Task Link_shows_only_with_both_text_and_url()
     {
-        _cut.InvokeAsync(() => _toasts.Show(new ToastData { Text = "a", LinkText = "Open", Time = TimeSpan.FromSeconds(5) }));
+        await _cut.InvokeAsync(() => _toasts.Show(new ToastData { Text = "a", LinkText = "Open", Time = TimeSpan.FromSeconds(5) }));
         Assert.Empty(_cut.FindAll("a"));
 
-        _cut.InvokeAsync(() => _toasts.Show(new ToastData { Text = "b", LinkText = "Open", LinkUrl = "/x", Time = TimeSpan.FromSeconds(5) }));
+        await _cut.InvokeAsync(() => _toasts.Show(new ToastData { Text = "b", LinkText = "Open", LinkUrl = "/x", Time = TimeSpan.FromSeconds(5) }));
         Assert.Equal("/x", _cut.Find("a").GetAttribute("href"));
     }
 }
